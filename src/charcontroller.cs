@@ -143,10 +143,10 @@ public class charcontroller : MonoBehaviour {
 //spawns a ghost and allows the next one after the level's time
 	IEnumerator genghost()
 	{
-		// The ghost appears at the top of the view at a random x; max is read again because the
-		// camera climbs.
-		Instantiate(g,new Vector3(Random.Range(min.x,max.x), max.y,-5),g.transform.rotation);
+		// The ghost appears at the top of the view at a random x; max is read again first because
+		// the camera climbs.
 		max = Camera.main.ViewportToWorldPoint(new Vector2(1,1));
+		Instantiate(g,new Vector3(Random.Range(min.x,max.x), max.y,-5),g.transform.rotation);
 //using time given for the level earlier
 		yield return new WaitForSeconds(level_select.time);
 		// release lets FixedUpdate start the next spawn, so at most one spawn wait runs at a time.
