@@ -139,7 +139,8 @@ public class Game {
 			frames = int.Parse(w[1]);
 			break;
 		case "move":
-			player.transform.position = new Vector3(Number(w[1]), Number(w[2]), player.transform.position.z);
+			Transform moved = player.transform;
+			moved.position = new Vector3(Number(w[1]), Number(w[2]), moved.position.z);
 			break;
 		case "hit":
 			physics = () => player.SendMessage("OnTriggerEnter2D", GameObject.FindGameObjectWithTag(w[1]).collider2D);
@@ -183,9 +184,10 @@ public class Game {
 			Console.WriteLine("button " + b.text + " " + Format(b.rect));
 		foreach (var l in GUI.labels)
 			Console.WriteLine("label " + l.text + " " + Format(l.rect));
-		if (player) {
-			Console.WriteLine("score " + player.GetComponent<GUIText>().text);
-			Console.WriteLine("player " + player.transform.position + " velocity " + player.GetComponent<Rigidbody2D>().velocity + " facing " + (player.transform.localScale.x > 0 ? "right" : "left"));
+		GameObject p = player;
+		if (p) {
+			Console.WriteLine("score " + p.GetComponent<GUIText>().text);
+			Console.WriteLine("player " + p.transform.position + " velocity " + p.GetComponent<Rigidbody2D>().velocity + " facing " + (p.transform.localScale.x > 0 ? "right" : "left"));
 			Console.WriteLine("camera y " + Camera.main.transform.position.y.ToString("F2", CultureInfo.InvariantCulture));
 			Console.WriteLine(List("ghosts", "ghost"));
 			Console.WriteLine(List("ledges", "ob1", "ob2"));

@@ -61,15 +61,18 @@ public class GameTests {
 	}
 
 	[Theory]
-	[InlineData("touch 540 800", "levelselection")]
-	[InlineData("touch 540 600", "readmore")]
-	[InlineData("touch 540 430", "quit")]
-	[InlineData("space 540 800", "levelselection")]
-	[InlineData("space 540 600", "readmore")]
-	[InlineData("space 540 430", "quit")]
-	[InlineData("touch 540 720", "mainscreen")]
-	public void MainMenuAreas(string input, string outcome) {
-		game.Load("mainscreen");
+	[InlineData("mainscreen", "touch 540 800", "levelselection")]
+	[InlineData("mainscreen", "touch 540 600", "readmore")]
+	[InlineData("mainscreen", "touch 540 430", "quit")]
+	[InlineData("mainscreen", "space 540 800", "levelselection")]
+	[InlineData("mainscreen", "space 540 600", "readmore")]
+	[InlineData("mainscreen", "space 540 430", "quit")]
+	[InlineData("mainscreen", "touch 540 720", "mainscreen")]
+	[InlineData("readmore", "touch 500 200", "mainscreen")]
+	[InlineData("readmore", "space 500 200", "mainscreen")]
+	[InlineData("readmore", "touch 500 400", "readmore")]
+	public void MenuAndInfoPageAreasGoWhereTheySay(string scene, string input, string outcome) {
+		game.Load(scene);
 		Do(input);
 		Assert.Equal(outcome, Outcome);
 	}
@@ -83,16 +86,6 @@ public class GameTests {
 		Do("wait 1");
 		Assert.InRange(clouds[0].transform.position.x, x - 0.8f * 0.02f, x - 0.1f * 0.02f);
 		Assert.Equal(5.625f, clouds[1].transform.position.x, 3);
-	}
-
-	[Theory]
-	[InlineData("touch 500 200", "mainscreen")]
-	[InlineData("space 500 200", "mainscreen")]
-	[InlineData("touch 500 400", "readmore")]
-	public void InfoPageAreaGoesBack(string input, string outcome) {
-		game.Load("readmore");
-		Do(input);
-		Assert.Equal(outcome, Outcome);
 	}
 
 	[Fact]
