@@ -324,9 +324,9 @@ public class charcontroller : MonoBehaviour {
 		if(!pause)
 		{
 			pos =  transform.position;
-			// Unless the contact is exactly 0.1 above the collider's centre, or the collider is a
-			// side wall, the player slides down at 1 unit per second.
-			if(col.contacts[0].point.y - 0.1f != col.collider.transform.position.y || col.collider.tag=="left" || col.collider.tag=="right")
+			// Unless the contact is 0.1 above the collider's centre (to float precision), or the
+			// collider is a side wall, the player slides down at 1 unit per second.
+			if(!Mathf.Approximately(col.contacts[0].point.y - 0.1f, col.collider.transform.position.y) || col.collider.tag=="left" || col.collider.tag=="right")
 			{
 				pos.y = pos.y - Time.deltaTime * (1f);
 				transform.position = pos;

@@ -17,9 +17,9 @@ public class choosechar : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Scene loads happen inside FixedUpdate, so input is read once per physics step.
+	/// Input is read once per frame, so a key released in a frame with no physics step is not missed.
 	/// </summary>
-	void FixedUpdate () {
+	void Update () {
 		if(Input.GetKeyUp(KeyCode.Escape))
 		{
 			Application.LoadLevel("levelselection");

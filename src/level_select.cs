@@ -375,7 +375,7 @@ int count=0;
 			by+=y/6;
 		}
 	}
-	void FixedUpdate () {
+	void Update () {
 		// Escape here returns to the main screen.
 		if(Input.GetKeyUp(KeyCode.Escape))
 		{

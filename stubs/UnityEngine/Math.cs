@@ -74,6 +74,11 @@ namespace UnityEngine {
 		public static float Clamp(float value, float min, float max) {
 			return System.Math.Clamp(value, min, max);
 		}
+
+		// Equal but for float rounding.
+		public static bool Approximately(float a, float b) {
+			return Abs(a - b) <= 1e-5f * System.Math.Max(1f, System.Math.Max(Abs(a), Abs(b)));
+		}
 	}
 
 	public static class Random {
