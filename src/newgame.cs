@@ -39,8 +39,8 @@ public class newgame : MonoBehaviour {
 		y = Screen.height;
 
 		// Screen pixels, origin bottom-left. Each area spans the middle third horizontally and is
-		// y/15 tall with y/30 gaps. On 1080x1920: play y 1664..883... play is 755..883, more
-		// 627..755, quit 499..627 after gaps of 64.
+		// y/15 tall with y/30 gaps. On 1080x1920: x 360..720; play y 755..883, more 563..691,
+		// quit 371..499.
 		playxlower = x * (1f / 3f);
 		playxupper = playxlower + x / 3f;
 		playyupper = y * 0.46f;
