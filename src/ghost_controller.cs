@@ -1,17 +1,17 @@
 using UnityEngine;
 
 public class ghost_controller : MonoBehaviour {
-	int i;
+	int pattern;
 	Vector3 pos;
 	float ghostvel;
 	Vector2 min,max; 
 	// Use this for initialization
 	void Start () {
-		// Random.Range with ints leaves out the top value, so i is 1..99 before the mod; the mod 4
-		// plus 1 then gives a pattern from 1 to 4.
-		i = Random.Range(1,100);
+		// Random.Range with ints leaves out the top value, so pattern is 1..99 before the mod; the
+		// mod 4 plus 1 then gives a pattern from 1 to 4.
+		pattern = Random.Range(1,100);
 		
-		i = (i % 4)+ 1;
+		pattern = (pattern % 4)+ 1;
 		
 		pos = transform.position;
 //velocity between level and above of level is the speed of the ghost
@@ -28,30 +28,30 @@ public class ghost_controller : MonoBehaviour {
 			pos.y = pos.y - ghostvel * Time.deltaTime;
 			// Patterns 1 and 2 go right and left at full speed, 3 and 4 at half speed; on reaching
 			// a screen edge each one switches to its opposite.
-			if(i==1)
+			if(pattern==1)
 			{
 //within the screen
 				if(transform.position.x < max.x)
 					pos.x = pos.x + ghostvel * Time.deltaTime;
 				else 
-					i=2;
+					pattern=2;
 			}
 			else
-			if(i==2)
+			if(pattern==2)
 			{
 				if(transform.position.x > min.x)
 					pos.x = pos.x - ghostvel * Time.deltaTime;
 				else
-					i=1;
+					pattern=1;
 			}
 			else
-			if(i==3)
+			if(pattern==3)
 			{
 //half speed going to right
 				if(transform.position.x < max.x)
 					pos.x = pos.x + (ghostvel / 2) * Time.deltaTime;
 				else
-					i=4;
+					pattern=4;
 			}
 			else
 			{
@@ -59,7 +59,7 @@ public class ghost_controller : MonoBehaviour {
 				if(transform.position.x > min.x)
 					pos.x = pos.x - (ghostvel / 2) * Time.deltaTime;
 				else
-					i=3;
+					pattern=3;
 			}
 //for update
 			transform.position = pos;
