@@ -19,7 +19,7 @@ public class charcontroller : MonoBehaviour {
 	GameObject[] bg5;
 //variable to check for pause
 	public static bool pause;
-	GameObject g;
+	GameObject ghost;
 //texture buttons
 	public Texture playbutton;
 	public Texture pausebutton;
@@ -146,7 +146,7 @@ public class charcontroller : MonoBehaviour {
 		// The ghost appears at the top of the view at a random x; max is read again first because
 		// the camera climbs.
 		max = Camera.main.ViewportToWorldPoint(new Vector2(1,1));
-		Instantiate(g,new Vector3(Random.Range(min.x,max.x), max.y,-5),g.transform.rotation);
+		Instantiate(ghost,new Vector3(Random.Range(min.x,max.x), max.y,-5),ghost.transform.rotation);
 //using time given for the level earlier
 		yield return new WaitForSeconds(level_select.time);
 		// release lets FixedUpdate start the next spawn, so at most one spawn wait runs at a time.
@@ -386,7 +386,7 @@ public class charcontroller : MonoBehaviour {
 		max = Camera.main.ViewportToWorldPoint(new Vector2(1,1));
 
 //starting secondary animation
-		g = GameObject.FindGameObjectWithTag("ghost");
+		ghost = GameObject.FindGameObjectWithTag("ghost");
 		StartCoroutine(genghost());
 //no ghost pending release
 		release = false;
