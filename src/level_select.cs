@@ -65,7 +65,7 @@ int count=0;
 		path = Application.persistentDataPath + "/level.txt";
 //while file is succesfully created
 		while(!File.Exists(path))
-					File.WriteAllText(path,"100" + "");
+					File.WriteAllText(path,"100");
 
 //screen size of the device
 		x=Screen.width;
